@@ -244,7 +244,7 @@ namespace Buildmenu
 
             if (FuelTimer == true)
             {
-                FuelTimeUp0 = FuelTimeUp0 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp0 = FuelTimeUp0 - Time.deltaTime / 60;
                 fuelUpgradetxt.text = "In process";
                 if (FuelTimeUp0 < 0)
                 {
@@ -276,7 +276,7 @@ namespace Buildmenu
 
             if (FuelTimer1 == true)
             {
-                FuelTimeUp1 = FuelTimeUp1 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp1 = FuelTimeUp1 - Time.deltaTime / 60;
                 solarUpgradetxt.text = "In process";
                 if (FuelTimeUp1 < 0)
                 {
@@ -308,7 +308,7 @@ namespace Buildmenu
 
             if (FuelTimer2 == true)
             {
-                FuelTimeUp2 = FuelTimeUp2 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp2 = FuelTimeUp2 - Time.deltaTime / 60;
                 oxygenUpgradetxt.text = "In process";
                 if (FuelTimeUp2 < 0)
                 {
@@ -340,7 +340,7 @@ namespace Buildmenu
 
             if (FuelTimer3 == true)
             {
-                FuelTimeUp3 = FuelTimeUp3 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp3 = FuelTimeUp3 - Time.deltaTime / 60;
                 waterUpgradetxt.text = "In process";
                 if (FuelTimeUp3 < 0)
                 {
@@ -372,7 +372,7 @@ namespace Buildmenu
 
             if (FuelTimer4 == true)
             {
-                FuelTimeUp4 = FuelTimeUp4 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp4 = FuelTimeUp4 - Time.deltaTime / 60;
                 greenhouseUpgradetxt.text = "In process";
                 if (FuelTimeUp4 < 0)
                 {
@@ -404,7 +404,7 @@ namespace Buildmenu
 
             if (FuelTimer5 == true)
             {
-                FuelTimeUp5 = FuelTimeUp5 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp5 = FuelTimeUp5 - Time.deltaTime / 60;
                 rovergarageUpgradetxt.text = "In process";
                 if (FuelTimeUp5 < 0)
                 {
@@ -436,7 +436,7 @@ namespace Buildmenu
 
             if (FuelTimer6 == true)
             {
-                FuelTimeUp6 = FuelTimeUp6 - (1 * (Time.deltaTime / 60));
+                FuelTimeUp6 = FuelTimeUp6 - Time.deltaTime / 60;
                 spaceportUpgradetxt.text = "In process";
                 if (FuelTimeUp6 < 0)
                 {
@@ -785,7 +785,7 @@ namespace Buildmenu
         public void GameTime()
         {
 
-            Sekundy += 1 * Time.deltaTime * 1;
+            Sekundy += Time.deltaTime;
 
             if (Sekundy > 59)
             {
