@@ -804,7 +804,7 @@ namespace Buildmenu
             }
 
             gameTime.text = "Day: " + Dni + "  " + Hodiny.ToString("00") + ":" + Minuty.ToString("00") +
-                ":" + Math.Round(Sekundy, 0).ToString("00" + "");
+                ":" + Math.Round(Sekundy, 0).ToString("00");
 
         }
 
